@@ -327,7 +327,7 @@ public class BotController : MonoBehaviour
 	{
 		
 			
-			if (gm.gameState == GameState.PLAYING) {
+			if (gm.gameState == GameManager.GameState.Play) {
 			if (!isded) {
 				if (healthCurrent > 0) {
 					// Any damage at all makes the creature hostile for good, even if it started

@@ -1,6 +1,4 @@
-using SimpleJSON;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 
@@ -59,8 +57,8 @@ public class GameManager : MonoBehaviour
 	{
 		StaticData.Init();
 		Instance = this;
-		LoadPlayerData();
 		ChangeState("Play");
+		LoadPlayerData();
 	}
 
 	public void SetJoy (Vector2 v)

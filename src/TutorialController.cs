@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TutorialController : MonoBehaviour {
+	public void Show () {
+		gameObject.SetActive (true);
+	}
+}
