@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
@@ -17,5 +18,37 @@ static class Start {
 		CrossPlatformInputManager.SetAxis ("Vertical", 0);
 		Host.LoadScene (build);
 		Host.Frame (0.02f);
+	}
+
+	/// <summary>
+	/// The game scene at a saved level, past the tutorial unless tutor is 0.
+	/// </summary>
+	public static GameManager Game (int level, int tutor = 1) {
+		Scene (() => {
+			PlayerPrefs.SetInt ("LevelCurrent", level);
+			PlayerPrefs.SetInt ("tutor", tutor);
+			Scenes.Game ();
+		});
+		return GameManager.Instance;
+	}
+
+	public static void Frames (int count) {
+		for (int i = 0; i < count; i++)
+			Host.Frame (0.02f);
+	}
+
+	/// <summary>
+	/// What the action writes to the console: the stand-ins' log, sounds and loads.
+	/// </summary>
+	public static string Output (System.Action action) {
+		TextWriter console = System.Console.Out;
+		StringWriter output = new StringWriter ();
+		System.Console.SetOut (output);
+		try {
+			action ();
+		} finally {
+			System.Console.SetOut (console);
+		}
+		return output.ToString ();
 	}
 }
