@@ -23,13 +23,36 @@ static class Start {
 	/// <summary>
 	/// The game scene at a saved level, past the tutorial unless tutor is 0.
 	/// </summary>
-	public static GameManager Game (int level, int tutor = 1) {
+	public static GameManager Game (int level, int tutor = 1, bool spawning = false) {
 		Scene (() => {
 			PlayerPrefs.SetInt ("LevelCurrent", level);
 			PlayerPrefs.SetInt ("tutor", tutor);
 			Scenes.Game ();
+			animals = GameObject.Find ("FoxVillage").GetComponent<SpawnBot> ().bots;
+			GameObject.Find ("Spawners").SetActive (spawning);
 		});
 		return GameManager.Instance;
+	}
+
+	static GameObject[] animals;
+
+	/// <summary>
+	/// A clone of the scene's animal prefab of that name, as a spawner makes it.
+	/// </summary>
+	public static BotController Animal (string name, Vector3 at) {
+		foreach (GameObject prefab in animals)
+			if (prefab.name == name)
+				return ((GameObject)Object.Instantiate (prefab, at, Quaternion.identity)).GetComponent<BotController> ();
+		return null;
+	}
+
+	/// <summary>
+	/// A new object with a collider, as the host hands it to trigger events.
+	/// </summary>
+	public static Collider Collider (string name, string tag = "Untagged") {
+		GameObject go = new GameObject (name);
+		go.tag = tag;
+		return go.AddComponent<SphereCollider> ();
 	}
 
 	public static void Frames (int count) {
