@@ -161,6 +161,7 @@ public static class Scenes {
 		Wizard wizard = wizardObject.AddComponent<Wizard> ();
 		wizard.health = wizard.healthMax = 200;
 		wizard.agressive = true;
+		wizardObject.AddComponent<SphereCollider> ();
 		WizardHealthIndicator wizardBar = Make ("HealthBar", parent: wizardObject).AddComponent<WizardHealthIndicator> ();
 		wizardBar.botc = wizard;
 		wizardBar.ind = Make ("Fill", parent: wizardBar.gameObject).transform;
