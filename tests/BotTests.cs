@@ -7,7 +7,7 @@ using Xunit;
 public class BotTests {
 	[Fact]
 	public void AnimalTakesItsTypeBitesTurnsAggressiveRunsAndDespawns () {
-		GameManager gm = Start.Game (1);
+		Start.Game (1);
 		BotController fox = Start.Animal ("BotFox", new Vector3 (0, 0.4f, 1));
 		Assert.Equal (7, fox.botType);
 		string log = Start.Output (() => Start.Frames (1));

@@ -2,7 +2,6 @@
 // scene graph, with only the members the game's scripts call. Nothing is rendered.
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
