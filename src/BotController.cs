@@ -356,10 +356,9 @@ public class BotController : MonoBehaviour
 						}
 					}
 					// Checked every 12th frame. Random.Range with ints excludes the max, so tmp_s
-					// is 1..79: about 1 in 79 checks switches to run, about 1 in 79 to walk, and
-					// idle is never picked.
+					// is 0..79: about 1 in 80 checks each switches to idle, run or walk.
 					if (Time.frameCount % SNAKE == 0) {
-						tmp_s = UnityEngine.Random.Range (1, 80);
+						tmp_s = UnityEngine.Random.Range (0, 80);
 						if (tmp_s == 0)
 							ChangeState (AIDLE);
 						else if (tmp_s == 1)
@@ -474,7 +473,10 @@ public class BotController : MonoBehaviour
 									else
 										runSpeed = speedAnimal;
 								} else if (coward) {
-									transform.rotation = Quaternion.Euler (0, transform.rotation.eulerAngles.y + turnSpeed * Time.deltaTime, 0);
+									// Turns its back on the player (its front, with moveback) and runs.
+									runSpeed = speedAnimal;
+									tq = Quaternion.LookRotation (transform.position - gm.PL.transform.position, Vector3.up);
+									transform.rotation = Quaternion.Euler (0, tq.eulerAngles.y + (moveback ? 180 : 0), 0);
 									
 									if (!moveback) {
 										transform.position += transform.forward * runSpeed * 5 * Time.deltaTime;
@@ -521,10 +523,8 @@ public class BotController : MonoBehaviour
 						plc.SoundPlay ("big_animal_dei");
 					} else if (botType == BOAR) {
 						if(plc.task_aux.correct_zone){
-							plc.currentBoar++;
-							// Unlike the other types, boar XP is inside the zone check, so outside
-							// the zone only currency is paid.
-							gm.playerInfo.XP+=45;}
+							plc.currentBoar++;}
+						gm.playerInfo.XP+=45;
 						gm.playerInfo.xpCurrency+=45;
 						Sounder.Instance.Play ("get_goins");
 						anim.Play ("death");

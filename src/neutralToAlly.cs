@@ -52,29 +52,28 @@ public class neutralToAlly : MonoBehaviour {
 								btnGetAlly.SetActive (true);
 								btnGetAlly.GetComponent<Image> ().sprite = herd_sprite;
 						} else {
-					// At levels 5, 15, 25, 30 and 35, and at 50 or above, no branch matches and
-					// the text keeps its previous value.
+					// At 50 or above no branch matches and the text keeps its previous value.
 					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 5)
 					{
 						textLvl.GetComponent<Text>().text = "You must be at least 5 level to to recruit new deer to your herd";
 					}
-					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 15 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 5)
+					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 15 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 5)
 					{
 						textLvl.GetComponent<Text>().text = "You must be at least 15 level to to recruit new deer to your herd";
 					}
-					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 25 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 15)
+					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 25 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 15)
 					{
 						textLvl.GetComponent<Text>().text = "You must be at least 25 level to to recruit new deer to your herd";
 					}
-					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 30 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 25)
+					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 30 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 25)
 					{
 						textLvl.GetComponent<Text>().text = "You must be at least 30 level to to recruit new deer to your herd";
 					}
-					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 35 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 30)
+					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 35 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 30)
 					{
 						textLvl.GetComponent<Text>().text = "You must be at least 35 level to to recruit new deer to your herd";
 					}
-					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 50 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 35)
+					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 50 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 35)
 					{
 						textLvl.GetComponent<Text>().text = "You must be at least 50 level to to recruit new deer to your herd";
 					}
@@ -101,7 +100,7 @@ public class neutralToAlly : MonoBehaviour {
 					{
 						textLvl.GetComponent<Text>().text = "Get 10 level to breed";
 					}
-					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 20 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 10)
+					if(plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 20 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 10)
 					{
 						textLvl.GetComponent<Text>().text = "Get 20 level to breed";
 					}

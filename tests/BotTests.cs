@@ -27,11 +27,13 @@ public class BotTests {
 		Assert.True (boar.agressive);
 		Object.Destroy (boar.gameObject);
 
-		BotController coward = Start.Animal ("BotHorse", new Vector3 (0, 0.4f, 10));
+		BotController coward = Start.Animal ("BotHorse", new Vector3 (0, 0.4f, -10));
 		coward.coward = true;
 		Start.Frames (1);
 		Assert.Equal (1, coward.state);
 		Assert.True (coward.GetComponent<Animation> ().IsPlaying ("Gallop"));
+		Start.Frames (10);
+		Assert.True (coward.transform.position.z < -11);
 
 		BotController far = Start.Animal ("BotBoar", new Vector3 (130, 0.4f, 0));
 		BotController needed = Start.Animal ("BotBoar", new Vector3 (0, 0.4f, 130));
@@ -96,7 +98,7 @@ public class BotTests {
 		boar = Start.Animal ("BotBoar", new Vector3 (0, 0.4f, 50));
 		boar.healthCurrent = 0;
 		Start.Frames (1);
-		Assert.Equal (80, gm.playerInfo.XP);
+		Assert.Equal (125, gm.playerInfo.XP);
 		Assert.Equal (125, gm.playerInfo.xpCurrency);
 	}
 
