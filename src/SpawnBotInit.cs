@@ -1,13 +1,13 @@
 using UnityEngine;
 
-/// <summary>
-/// Compared against a squared distance, so this is a squared radius: 100 means 10 units.
-/// </summary>
 public class SpawnBotInit : MonoBehaviour {
+	/// <summary>
+	/// Compared against a squared distance, so this is a squared radius: 100 means 10 units.
+	/// </summary>
+	public float dist;
 	/// <summary>
 	/// How many spawners are checked per frame, walking round-robin through the list.
 	/// </summary>
-	public float dist;
 	public int step;
 
 	public SpawnBot[] spawns;
