@@ -25,9 +25,6 @@ public class BotController : MonoBehaviour
 	int WOLF = 9;
 	int BEAR = 10;
 	int HORSE = 11;
-	/// <summary>
-	/// SNAKE (12) is also used in Update as the frame interval for random state changes.
-	/// </summary>
 	int SNAKE = 12;
 	int RAT = 13;
 	int RABBIT = 14;
@@ -50,7 +47,7 @@ public class BotController : MonoBehaviour
 	public bool moveback;
 	private float runSpeed;
 	private float turnSpeed;
-	private bool isded;
+	private bool isDead;
 	public bool canBeInWater;
 	private bool isInWater;
 	private Animation anim;
@@ -60,8 +57,8 @@ public class BotController : MonoBehaviour
 	Vector3 tv;
 	Quaternion tq;
 	bool fly;
-	float ddd;
-	float dddxy;
+	float sqrDistToPlayer;
+	float sqrFlatDistToPlayer;
 	public bool iNeed;
 	public NPCType type;
 	/// <summary>
@@ -73,9 +70,9 @@ public class BotController : MonoBehaviour
 	private Transform trPlayer;
 	private Transform trThis;
 	private PlayerController plc;
-	private int tmp_s;
+	private int roll;
 	private float timeAttack;
-	private float dedtimer;
+	private float deadTimer;
 
 	void Awake ()
 	{
@@ -86,7 +83,7 @@ public class BotController : MonoBehaviour
 
 
 		isInWater=false;
-		dedtimer = DEADTIMER;
+		deadTimer = DEADTIMER;
 		healthCurrent = healthMax;
 		// Both ranges are squared once here so they can be compared with sqrMagnitude; a second
 		// Awake on the same object would square them again.
@@ -166,7 +163,7 @@ public class BotController : MonoBehaviour
 	// запускается каждый раз при отображении скрипта на экране
 	private void OnEnable ()
 	{
-		state = 2;
+		state = AWALK;
 		
 		if (botType == STAG) {
 			anim.Play ("walk");
@@ -328,7 +325,7 @@ public class BotController : MonoBehaviour
 		
 			
 			if (gm.gameState == GameManager.GameState.Play) {
-			if (!isded) {
+			if (!isDead) {
 				if (healthCurrent > 0) {
 					// Any damage at all makes the creature hostile for good, even if it started
 					// passive.
@@ -355,31 +352,31 @@ public class BotController : MonoBehaviour
 							transform.position -= transform.forward * runSpeed * 3 * Time.deltaTime;
 						}
 					}
-					// Checked every 12th frame. Random.Range with ints excludes the max, so tmp_s
+					// Checked every 12th frame. Random.Range with ints excludes the max, so roll
 					// is 0..79: about 1 in 80 checks each switches to idle, run or walk.
-					if (Time.frameCount % SNAKE == 0) {
-						tmp_s = UnityEngine.Random.Range (0, 80);
-						if (tmp_s == 0)
+					if (Time.frameCount % 12 == 0) {
+						roll = UnityEngine.Random.Range (0, 80);
+						if (roll == 0)
 							ChangeState (AIDLE);
-						else if (tmp_s == 1)
+						else if (roll == 1)
 							ChangeState (ARUN);
-						else if(tmp_s==2)
+						else if(roll==2)
 							ChangeState (AWALK);
 					}
 				
 					// если объект - существо
 					if (gameObject.CompareTag ("Animal")) {
-						ddd = (trThis.position - trPlayer.position).sqrMagnitude;
+						sqrDistToPlayer = (trThis.position - trPlayer.position).sqrMagnitude;
 					// The despawn check ignores height so terrain elevation does not affect it;
 					// iNeed keeps the creature alive.
-					dddxy=(new Vector3(trThis.position.x,0,trThis.position.z)-new Vector3(trPlayer.position.x,0,trPlayer.position.z)).sqrMagnitude;
+					sqrFlatDistToPlayer=(new Vector3(trThis.position.x,0,trThis.position.z)-new Vector3(trPlayer.position.x,0,trPlayer.position.z)).sqrMagnitude;
 						
 						// если игрок слишком далеко
-						if (dddxy > DISTTODESTROYSQR) {
+						if (sqrFlatDistToPlayer > DISTTODESTROYSQR) {
 							if (iNeed == false)
 								Destroy (gameObject);
 						}
-						if (ddd < distToFollow) {
+						if (sqrDistToPlayer < distToFollow) {
 							// Only chases when the vertical gap is under 1.6 units, so creatures
 							// on another level ignore the player.
 							if ((Mathf.Abs (trThis.position.y - trPlayer.position.y)) < 1.6f) {
@@ -400,7 +397,7 @@ public class BotController : MonoBehaviour
 									// Inside 75% of the squared attack range it stops to attack,
 									// and runSpeed drops to a quarter further down so it does not
 									// run through the player.
-									if (ddd < distToAttack*0.75f) {
+									if (sqrDistToPlayer < distToAttack*0.75f) {
 										ChangeState (AATTACK);
 									}
 
@@ -410,8 +407,8 @@ public class BotController : MonoBehaviour
 									// is measured from the head object, so head must be assigned
 									// on attackers.
 									if (timeAttack <= 0) {
-										tmp_s = 0;
-										if (tmp_s == 0) {
+										roll = 0;
+										if (roll == 0) {
 											if ((head.transform.position - trPlayer.position).sqrMagnitude < distToAttack) {
 												plc.healthCurrent -= damage;// урон
 												GameObject.Find ("FadeRed").GetComponent<FadeRed> ().StartFade ();
@@ -448,8 +445,8 @@ public class BotController : MonoBehaviour
 												}
 												ChangeState (AATTACK);
 											}
-										} else if (tmp_s == 1) {
-											if (ddd < distToAttack * 2f) {
+										} else if (roll == 1) {
+											if (sqrDistToPlayer < distToAttack * 2f) {
 												ChangeState (AWALK);
 											}
 										}
@@ -458,7 +455,7 @@ public class BotController : MonoBehaviour
 
 										// Too far to bite: run to close the gap. The cooldown
 										// restarts whether or not the hit landed.
-										if (ddd > distToAttack * 2) {
+										if (sqrDistToPlayer > distToAttack * 2) {
 											ChangeState (ARUN);
 										}
 										timeAttack = 1.5f;
@@ -466,7 +463,7 @@ public class BotController : MonoBehaviour
 										timeAttack -= Time.deltaTime;
 									}
 
-									if (ddd < distToAttack*0.75f) {
+									if (sqrDistToPlayer < distToAttack*0.75f) {
 										runSpeed = speedAnimal / 4f;
 									}
 
@@ -495,11 +492,11 @@ public class BotController : MonoBehaviour
 							runSpeed = speedAnimal;
 						}
 					} else if (gameObject.CompareTag ("food")) {
-					ddd = (trThis.position - trPlayer.position).sqrMagnitude;
+					sqrDistToPlayer = (trThis.position - trPlayer.position).sqrMagnitude;
 
 						
 						// если игрок слишком далеко
-						if (ddd > 9000f) {
+						if (sqrDistToPlayer > 9000f) {
 							if (iNeed == false)
 								Destroy (gameObject);
 						}
@@ -508,7 +505,7 @@ public class BotController : MonoBehaviour
 
 				} else if (!gameObject.CompareTag ("Comp")) {
 
-					isded = true;
+					isDead = true;
 					// смерть NPC
 					
 					if (botType == FOX) {
@@ -579,7 +576,7 @@ public class BotController : MonoBehaviour
 						gm.playerInfo.xpCurrency += 10;
 						// Small creatures stay on the ground for 10 seconds instead of the default
 						// 8.
-						dedtimer = 10f;
+						deadTimer = 10f;
 						Sounder.Instance.Play ("get_goins");
 						anim.Play ("die");
 						plc.SoundPlay ("big_animal_dei");
@@ -588,7 +585,7 @@ public class BotController : MonoBehaviour
 							plc.currentRabbit++;}
 						gm.playerInfo.XP += 15;
 						gm.playerInfo.xpCurrency += 15;
-						dedtimer = 10f;
+						deadTimer = 10f;
 						Sounder.Instance.Play ("get_goins");
 						anim.Play ("death");
 						plc.SoundPlay ("big_animal_dei");
@@ -597,7 +594,7 @@ public class BotController : MonoBehaviour
 							plc.currentChicken++;}
 						gm.playerInfo.XP += 15;
 						gm.playerInfo.xpCurrency += 15;
-						dedtimer = 10f;
+						deadTimer = 10f;
 						Sounder.Instance.Play ("get_goins");
 						anim.Play ("death");
 						plc.SoundPlay ("big_animal_dei");
@@ -631,8 +628,8 @@ public class BotController : MonoBehaviour
 				}
 				}else {
 				// The body stays until the timer runs out, so the death clip can finish.
-				dedtimer -= Time.deltaTime;
-				if (dedtimer < 0f) {
+				deadTimer -= Time.deltaTime;
+				if (deadTimer < 0f) {
 					Destroy (gameObject);
 				}
 				}
@@ -661,8 +658,8 @@ public class BotController : MonoBehaviour
 		// A kill zone destroys the creature after 3 seconds with no reward, because the death
 		// branch in Update is skipped.
 		if (col.gameObject.CompareTag ("DeadForAnimal")) {
-			isded = true;
-			dedtimer = 3f;
+			isDead = true;
+			deadTimer = 3f;
 		}
 
 		if (col.gameObject.CompareTag ("water")) {
