@@ -26,13 +26,13 @@ public class allyScript : MonoBehaviour {
 	void Start () {
 		pl = GameObject.Find ("Player");
 		startPos = transform.position;
-		// With int bounds, Random.Range excludes the upper bound, so vari is 0 or 1 and a deer
+		// With int bounds, Random.Range excludes the upper bound, so standRoll is 0 or 1 and a deer
 		// starts walking or standing with equal odds.
-		int vari = Random.Range (0, 2);
-		if (vari == 0) {
+		int standRoll = Random.Range (0, 2);
+		if (standRoll == 0) {
 			changeStand = false;
 		}
-		if (vari == 1) {
+		if (standRoll == 1) {
 			changeStand = true;
 		}
 		// Children start with iFuckedWithYou set, so the breed button is never offered for them.
@@ -51,9 +51,9 @@ public class allyScript : MonoBehaviour {
 			// The deer only fights while the player is within 20 units; farther away it falls back
 			// to following.
 			if (enemy != null && Vector3.Distance (transform.position, pl.transform.position) < 20) {
-				BotController dE = enemy.GetComponent<BotController>();
+				BotController bot = enemy.GetComponent<BotController>();
 				Wizard w = enemy.GetComponent<Wizard>();
-				if (dE != null && dE.agressive && dE.healthCurrent > 0)
+				if (bot != null && bot.agressive && bot.healthCurrent > 0)
 				{
 					transform.LookAt (enemy.transform);
 					if (Vector3.Distance (transform.position, enemy.transform.position) > 6) {
@@ -63,9 +63,9 @@ public class allyScript : MonoBehaviour {
 						anim.CrossFade ("hornAttack1");
 						// A hit lands on about one frame in 70, so damage per second rises with
 						// frame rate.
-						int kump = Random.Range (0, 70);
-						if (kump == 0) {
-							dE.healthCurrent -= damage;
+						int hitRoll = Random.Range (0, 70);
+						if (hitRoll == 0) {
+							bot.healthCurrent -= damage;
 						}
 					}
 
@@ -81,8 +81,8 @@ public class allyScript : MonoBehaviour {
 					else
 					{
 						anim.CrossFade("hornAttack1");
-						int kump = Random.Range(0, 70);
-						if (kump == 0)
+						int hitRoll = Random.Range(0, 70);
+						if (hitRoll == 0)
 						{
 							w.Health -= damage;
 						}
@@ -120,26 +120,26 @@ public class allyScript : MonoBehaviour {
 		} else {
 			// Each frame there is a 1 in 201 chance to stop and a 1 in 201 chance to start
 			// walking; otherwise the current state holds.
-			int vari = Random.Range (0, 201);
-			if (vari == 0) {
+			int standRoll = Random.Range (0, 201);
+			if (standRoll == 0) {
 				changeStand = false;
 			}
-			if (vari == 200) {
+			if (standRoll == 200) {
 				changeStand = true;
 			}
 			if (changeStand) {				
-				int va = Random.Range (0, 201);
-				if (va == 0) {
+				int sideRoll = Random.Range (0, 201);
+				if (sideRoll == 0) {
 					changeRot = false;
 				}
-				if (va == 200) {
+				if (sideRoll == 200) {
 					changeRot = true;
 				}
-				int vat = Random.Range (0, 201);
-				if (vat == 0) {
+				int turnRoll = Random.Range (0, 201);
+				if (turnRoll == 0) {
 					changeWalkRot = false;
 				}
-				if (vat == 200) {
+				if (turnRoll == 200) {
 					changeWalkRot = true;
 				}
 				if (changeWalkRot) {
