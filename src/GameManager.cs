@@ -70,7 +70,7 @@ public class GameManager : MonoBehaviour
 	{
 		CurrencyText.text = playerInfo.xpCurrency.ToString();
 		// XP needed to fill the bar grows with level: level 1 needs 400, level 2 needs 600.
-		xpBar.fillAmount = (float)playerInfo.XP  / (float)(200 + playerInfo.PLEVEL*200) ;
+		xpBar.fillAmount = (float)playerInfo.XP / (200 + playerInfo.PLEVEL*200);
 		Vector2 v = new Vector2(CrossPlatformInputManager.GetAxis("Horizontal"), CrossPlatformInputManager.GetAxis("Vertical"));
 		SetJoy(v);
 	}
@@ -208,13 +208,13 @@ public class GameManager : MonoBehaviour
 
 		PlayerController pl = gameObject.GetComponent<PlayerController>();
 		// Each upgrade level adds 100 to the max, e.g. health level 2 gives 300.
-		pl.healthMax     = 100 + Mathf.RoundToInt (100 * PlayerPrefs.GetInt("healthLvl") );
+		pl.healthMax     = 100 + 100 * PlayerPrefs.GetInt("healthLvl");
 		pl.healthCurrent = pl.healthMax;
-		pl.foodMax       = 100 + Mathf.RoundToInt (100 * PlayerPrefs.GetInt("foodLvl") );
+		pl.foodMax       = 100 + 100 * PlayerPrefs.GetInt("foodLvl");
 		pl.foodCurrent   = pl.foodMax;
-		pl.waterMax      = 100 + Mathf.RoundToInt (100 * PlayerPrefs.GetInt("waterLvl") );
+		pl.waterMax      = 100 + 100 * PlayerPrefs.GetInt("waterLvl");
 		pl.waterCurrent  = pl.waterMax;
-		pl.energyMax     = 100 + Mathf.RoundToInt (100 * PlayerPrefs.GetInt("agilityLvl") );
+		pl.energyMax     = 100 + 100 * PlayerPrefs.GetInt("agilityLvl");
 		pl.energyCurrent = pl.energyMax;
 
 		// First run shows the tutorial and pauses the game until it is closed.
