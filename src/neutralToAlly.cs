@@ -180,7 +180,7 @@ public class neutralToAlly : MonoBehaviour {
 			hChild.GetComponent<SphereCollider>().enabled = true;
 			hChild.tag = "ally";
 			// The child spawns offset by 2 units on x and z from its partner.
-			GameObject deerCrabHa = Instantiate(hChild, new Vector3(allyLover.transform.position.x+2, allyLover.transform.position.y, allyLover.transform.position.z+2), allyLover.transform.rotation) as GameObject;
+			Instantiate(hChild, new Vector3(allyLover.transform.position.x+2, allyLover.transform.position.y, allyLover.transform.position.z+2), allyLover.transform.rotation);
 			hChild.GetComponent<allyScript>().iAmYourChild = false;
 			hChild.GetComponent<SphereCollider>().enabled = false;
 			hChild.GetComponent<allyScript>().isAlly = false;
