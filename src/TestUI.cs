@@ -20,21 +20,21 @@ public class TestUI : MonoBehaviour {
 
 	public  void GoToNorth()
 	{
-		Transform head = GameObject.Find("Player").transform;
+		Transform player = GameObject.Find("Player").transform;
 		// Needs scene objects at these exact paths; Find fails if a name differs.
-		head.position = GameObject.Find("Willages/North").transform.position;
+		player.position = GameObject.Find("Willages/North").transform.position;
 	}
 
 	public  void GoToEast()
 	{
-		Transform head = GameObject.Find("Player").transform;
-		head.position = GameObject.Find("Willages/East").transform.position;
+		Transform player = GameObject.Find("Player").transform;
+		player.position = GameObject.Find("Willages/East").transform.position;
 	}
 
 	public  void GoToSouth()
 	{
-		Transform head = GameObject.Find("Player").transform;
-		head.position = GameObject.Find("Willages/South").transform.position;
+		Transform player = GameObject.Find("Player").transform;
+		player.position = GameObject.Find("Willages/South").transform.position;
 	}
 
 	public  void Win()
